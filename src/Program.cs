@@ -6,6 +6,8 @@ namespace Drums4me;
 
 internal static class Program
 {
+    internal const string AppName = AppSettings.AppName;
+
     [STAThread]
     static void Main(string[] args)
     {
@@ -52,7 +54,9 @@ internal static class Program
 
     private static void Restart(string? file)
     {
-        var psi = new ProcessStartInfo(Environment.ProcessPath!) { UseShellExecute = false };
+        // The program's own .exe: under Mono, Environment.ProcessPath is the mono binary, and Mono
+        // runs a managed .exe handed to Process.Start.
+        var psi = new ProcessStartInfo(Application.ExecutablePath) { UseShellExecute = false };
         // A file that no longer exists is not passed on.
         if (file != null && File.Exists(file))
             psi.ArgumentList.Add(file);

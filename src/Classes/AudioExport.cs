@@ -155,6 +155,9 @@ internal static class AudioExport {
         public WaveFormat WaveFormat => _engine.WaveFormat;
         public long Frames { get; private set; }
 
+        // NAudio.Core 2.2.1's ISampleProvider reads into an array.
+        public int Read(float[] buffer, int offset, int count) => Read(buffer.AsSpan(offset, count));
+
         public int Read(Span<float> buffer) {
             var read = 0;
             // Works in whole stereo frames; a trailing odd float slot is left unfilled.

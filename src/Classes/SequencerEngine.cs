@@ -182,6 +182,9 @@ internal sealed class SequencerEngine : ISampleProvider
         Interlocked.Exchange(ref _rewindPending, kind);
     }
 
+    /// <summary>NAudio.Core 2.2.1's <see cref="ISampleProvider"/> reads into an array.</summary>
+    public int Read(float[] buffer, int offset, int count) => Read(buffer.AsSpan(offset, count));
+
     /// <inheritdoc />
     public int Read(Span<float> buffer)
     {

@@ -1,0 +1,24 @@
+// Stand-in for NAudio's AudioFileReader (umbrella package NAudio, not served for net48):
+// reads a WAV file through NAudio.Core's WaveFileReader and gives its samples as floats.
+namespace NAudio.Wave;
+
+internal sealed class AudioFileReader : ISampleProvider, IDisposable
+{
+	private readonly WaveFileReader _reader;
+	private readonly ISampleProvider _samples;
+
+	public AudioFileReader(string fileName)
+	{
+		_reader = new WaveFileReader(fileName);
+		_samples = _reader.ToSampleProvider();
+	}
+
+	/// <summary>IEEE float, with the file's sample rate and channels.</summary>
+	public WaveFormat WaveFormat => _samples.WaveFormat;
+
+	public int Read(float[] buffer, int offset, int count) => _samples.Read(buffer, offset, count);
+
+	public int Read(float[] buffer) => Read(buffer, 0, buffer.Length);
+
+	public void Dispose() => _reader.Dispose();
+}
