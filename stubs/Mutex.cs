@@ -10,7 +10,7 @@ internal sealed class Mutex : IDisposable
     public Mutex(bool initiallyOwned, string name, out bool createdNew)
     {
         string file = Path.Combine(Path.GetTempPath(),
-            string.Join("_", name.Split(Path.GetInvalidFileNameChars())) + ".lock");
+            string.Join("_", name.Split([.. Path.GetInvalidFileNameChars(), '\\'])) + ".lock");
         _file = new FileStream(file, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
         try
         {

@@ -102,11 +102,14 @@ namespace System.Windows.Forms
 
         extension(TextBox box)
         {
-            /// <summary>The hint shown while the box is empty.</summary>
+            /// <summary>
+            /// The hint .NET shows while the box is empty. Only kept: Mono's TextBox paints itself
+            /// without raising Paint, so there is no cheap way to draw it.
+            /// </summary>
             public string PlaceholderText
             {
                 get => ExtraOf(box).PlaceholderText;
-                set => ExtraOf(box).PlaceholderText = value ?? string.Empty;
+                set => ExtraOf(box).PlaceholderText = value;
             }
         }
 
@@ -121,8 +124,8 @@ namespace System.Windows.Forms
                 get => ExtraOf(dialog).InitialDirectory;
                 set
                 {
-                    ExtraOf(dialog).InitialDirectory = value ?? string.Empty;
-                    dialog.SelectedPath = value ?? string.Empty;
+                    ExtraOf(dialog).InitialDirectory = value;
+                    dialog.SelectedPath = value;
                 }
             }
 

@@ -151,7 +151,7 @@ partial class FrmMidi
         // 
         AcceptButton = buttonImport;
         AutoScaleDimensions = new SizeF(7F, 17F);
-        AutoScaleMode = AutoScaleMode.Dpi;
+        AutoScaleMode = AutoScaleMode.Font;
         CancelButton = buttonCancel;
         ClientSize = new Size(700, 468);
         Controls.Add(labelInfo);

@@ -97,7 +97,7 @@ partial class FrmRename
         // 
         AcceptButton = buttonOk;
         AutoScaleDimensions = new SizeF(7F, 17F);
-        AutoScaleMode = AutoScaleMode.Dpi;
+        AutoScaleMode = AutoScaleMode.Font;
         CancelButton = buttonCancel;
         ClientSize = new Size(390, 142);
         Controls.Add(labelName);
