@@ -10,7 +10,14 @@ internal sealed class AudioFileReader : ISampleProvider, IDisposable
 	public AudioFileReader(string fileName)
 	{
 		_reader = new WaveFileReader(fileName);
-		_samples = _reader.ToSampleProvider();
+		// WAVE_FORMAT_EXTENSIBLE (sox writes it for 32-bit files): its sub-format, whose first two
+		// bytes are the real format tag (PCM or float), starts at byte 6 of the extra data.
+		IWaveProvider source = _reader;
+		if (_reader.WaveFormat is WaveFormatExtraData { Encoding: WaveFormatEncoding.Extensible } ext)
+			source = new RawSourceWaveStream(_reader, WaveFormat.CreateCustomFormat(
+				(WaveFormatEncoding)BitConverter.ToUInt16(ext.ExtraData, 6), ext.SampleRate, ext.Channels,
+				ext.AverageBytesPerSecond, ext.BlockAlign, ext.BitsPerSample));
+		_samples = source.ToSampleProvider();
 	}
 
 	/// <summary>IEEE float, with the file's sample rate and channels.</summary>

@@ -450,6 +450,10 @@ public partial class FrmDrums4me : Form, IMessageFilter
   {
     try
     {
+      // A new project names no kit yet: it is saved with the kit it plays with, so opening it
+      // again finds that kit.
+      if (_project.KitName.Length == 0 && _kit != DrumKit.Empty)
+        _project.KitName = _kit.Name;
       _project.Save (path);
       // The snapshot is taken only after the save succeeded, so a failed save keeps the project
       // counted as changed.

@@ -2062,6 +2062,7 @@ public partial class FrmDrums4me {
         projectBrowser.RenameRequested += ProjectBrowser_RenameRequested;
         projectBrowser.DuplicateRequested += ProjectBrowser_DuplicateRequested;
         projectBrowser.DeleteRequested += ProjectBrowser_DeleteRequested;
+        projectBrowser.NoticeRequested += ProjectBrowser_NoticeRequested;
         // 
         // statusStrip
         // 

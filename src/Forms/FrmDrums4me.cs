@@ -28,6 +28,7 @@ namespace Drums4me.Forms
         const int TrainerDefaultRange = 20;
         const int WmMouseMove = 0x0200;
         const int WmMouseLeave = 0x02A3;
+        const int WmKeyUp = 0x0101;
         static string RenameCaption => Lng.T("&Umbenennen…");
         static string RenameLockedCaption => Lng.T("Umbenennen (nur bei eigenen Kits)");
         static string CountInCaption => Lng.T("Vorzählen");
@@ -562,6 +563,17 @@ namespace Drums4me.Forms
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        // Mono's buttons (and check and radio boxes) click on a Space key-up even when
+        // ProcessCmdKey took its key-down, which Windows' do not; that key-up is dropped here.
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            if (m.Msg == WmKeyUp && (Keys)(int)m.WParam == Keys.Space && !IsTyping)
+            {
+                return true;
+            }
+            return base.ProcessKeyPreview(ref m);
         }
 
         bool RunShortcut(Keys keyData)

@@ -44,6 +44,13 @@ public partial class FrmTempo : Form
         return base.ProcessCmdKey(ref msg, keyData);
     }
 
+    /// <summary>
+    /// Mono's buttons click on a Space key-up even when ProcessCmdKey took its key-down, which
+    /// Windows' do not; that key-up is dropped here, so one press is one tap.
+    /// </summary>
+    protected override bool ProcessKeyPreview(ref Message m)
+        => m.Msg == 0x0101 && (Keys)(int)m.WParam == Keys.Space || base.ProcessKeyPreview(ref m);
+
     private void ButtonTap_Click(object? sender, EventArgs e) => Tap(Now);
 
     /// <summary>Counts a tap at <paramref name="now"/> seconds. Tapping ends the listening, so the two never fight over the tempo.</summary>
