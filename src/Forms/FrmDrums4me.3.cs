@@ -234,6 +234,8 @@ public partial class FrmDrums4me : Form, IMessageFilter
       return;
     _settings.ProjectFolder = projectFolderDialog.SelectedPath;
     ApplyProjectFolder();
+    // The browser beside the button shows the new folder right away.
+    RefreshProjectBrowser();
     _settings.Save();
     }
 
