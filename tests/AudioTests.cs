@@ -17,8 +17,7 @@ public sealed class AudioTests : IDisposable
     [InlineData(".flac", "flac", "--silent -d -o \"{1}\" \"{0}\"")]
     public void ExportDecodesToThePromisedLength(string extension, string decoder, string arguments)
     {
-        using (var writer = new WaveFileWriter(Path.Combine(_folder, "Kit", "Kick.wav"), new WaveFormat(44100, 16, 1)))
-            writer.WriteSamples(Enumerable.Repeat(0.5f, 4410).ToArray(), 0, 4410);
+        ClassesTests.WriteWav(Path.Combine(_folder, "Kit", "Kick.wav"), 44100, 1, 4410);
         var kit = DrumKit.Scan(_folder, Path.Combine(_folder, "none")).Single();
         kit.EnsureLoaded();
         var project = Project.CreateEmpty();

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using Drums4me.Classes;
 using Drums4me.Controls;
 using Drums4me.Forms;
-using NAudio.Wave;
 
 namespace Drums4me.Tests;
 
@@ -25,10 +24,7 @@ public sealed class StartTests
         string kit = Path.Combine(folder, "Kits", "Test");
         Directory.CreateDirectory(kit);
         for (int track = 1; track <= 8; track++)
-        {
-            using var writer = new WaveFileWriter(Path.Combine(kit, $"{track} Drum.wav"), new WaveFormat(44100, 16, 1));
-            writer.WriteSamples(Enumerable.Repeat((short)8000, 441).ToArray(), 0, 441);
-        }
+            ClassesTests.WriteWav(Path.Combine(kit, $"{track} Drum.wav"), 44100, 1, 441);
         // The default project folder lies in the home folder; this one is kept with the settings.
         File.WriteAllText(Path.Combine(folder, "settings.json"),
             $"{{ \"OpenLastFile\": false, \"ProjectFolder\": \"{Path.Combine(folder, "Projects")}\" }}");

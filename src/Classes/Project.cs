@@ -17,8 +17,8 @@ internal sealed class Project
     private const int StepCount = 24;
 
     // Die Grenzen der Felder im Fenster; eine Datei außerhalb davon ließe sich nicht anzeigen.
-    private const int MinBpm = 20;
-    private const int MaxBpm = 300;
+    public const int MinBpm = 20;
+    public const int MaxBpm = 300;
     private const int MaxCountInBars = 8;
     private const int MaxTrainerStepBpm = 20;
     private const int MaxTrainerEveryBars = 64;

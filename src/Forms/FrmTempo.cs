@@ -9,10 +9,6 @@ namespace Drums4me.Forms;
 
 public partial class FrmTempo : Form
 {
-    /// <summary>The range of the main window's tempo control (numericTempo).</summary>
-    private const int MinBpm = 20;
-    private const int MaxBpm = 300;
-
     private readonly TapTempo _taps = new();
     private WasapiLoopbackCapture? _capture;
     private TempoDetector? _detector;
@@ -26,7 +22,7 @@ public partial class FrmTempo : Form
     }
 
     /// <summary>The tempo to take over, whole and within the range of the tempo control.</summary>
-    public int Bpm => (int)Math.Clamp(Math.Round(_tempo), MinBpm, MaxBpm);
+    public int Bpm => (int)Math.Clamp(Math.Round(_tempo), Project.MinBpm, Project.MaxBpm);
 
     private static double Now => Stopwatch.GetTimestamp() / (double)Stopwatch.Frequency;
 
