@@ -22,11 +22,11 @@ public sealed class MidiTests : IDisposable
 
     public void Dispose() => Directory.Delete(_folder, true);
 
-    /// <summary>Writes a type 1 MIDI file at 90 BPM in 4/4 with the given notes (bar, sixteenth, note, velocity).</summary>
-    private string WriteMidi(int channel, params (int Bar, int Step, int Note, int Velocity)[] notes)
+    /// <summary>Writes a type 1 MIDI file in 4/4 with the given notes (bar, sixteenth, note, velocity).</summary>
+    private string WriteMidi(int channel, int bpm, params (int Bar, int Step, int Note, int Velocity)[] notes)
     {
         var events = new MidiEventCollection(1, Quarter);
-        events.AddEvent(new TempoEvent(60_000_000 / 90, 0), 0);
+        events.AddEvent(new TempoEvent(60_000_000 / bpm, 0), 0);
         events.AddEvent(new TimeSignatureEvent(0, 4, 2, 24, 8), 0);
         foreach (var (bar, step, note, velocity) in notes)
         {
@@ -53,7 +53,7 @@ public sealed class MidiTests : IDisposable
         }
         notes.Add((1, 4, 42, 40));
         notes.Add((2, 12, 56, 100));
-        var midi = MidiImport.Read(WriteMidi(10, notes.ToArray()), _kit);
+        var midi = MidiImport.Read(WriteMidi(10, 90, notes.ToArray()), _kit);
 
         Assert.Equal(("Groove", 90, SwingFeel.Straight), (midi.Name, midi.Bpm, midi.Swing));
         Assert.Equal([(1, 2), (2, 1), (4, 1)], midi.Bars.Select(bar => (bar.Number, bar.Count)));
@@ -82,5 +82,15 @@ public sealed class MidiTests : IDisposable
 
     [Fact]
     public void ReadRefusesAFileWithoutDrumsOnChannel10()
-        => Assert.Throws<InvalidDataException>(() => MidiImport.Read(WriteMidi(1, (0, 0, 36, 100)), _kit));
+        => Assert.Throws<InvalidDataException>(() => MidiImport.Read(WriteMidi(1, 90, (0, 0, 36, 100)), _kit));
+
+    [Fact]
+    public void AFileFasterThanAProjectCanPlayGivesAProjectAtTheFastestTempoThatLoads()
+    {
+        var midi = MidiImport.Read(WriteMidi(10, 350, (0, 0, 36, 100)), _kit);
+        string path = Path.Combine(_folder, "Fast.d4m");
+        midi.CreateProject(midi.Suggested, _kit.Name).Save(path);
+
+        Assert.Equal((350, Project.MaxBpm), (midi.Bpm, Project.Load(path).Bpm));
+    }
 }

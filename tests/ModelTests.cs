@@ -235,6 +235,29 @@ public sealed class ModelTests : IDisposable
     }
 
     [Fact]
+    public void APatternsFirstVisitTakesOverTheShownOneAndOneUndoTakesItBack()
+    {
+        var project = Project.CreateDefault();
+        project.Patterns[0].MeterName = "12/8";
+        var history = new UndoHistory(project);
+
+        project.ActivatePattern(1);
+        history.Commit(project);
+        Assert.Equal(project.Patterns[0].Steps, project.ActiveSteps);
+        Assert.Equal("12/8", project.ActiveMeter.Name);
+        // The new pattern has steps of its own, and a pattern in use keeps its own on a visit.
+        project.ActiveSteps[7][0] = StepLevel.Off;
+        project.ActivatePattern(0);
+        Assert.Equal(StepLevel.Normal, project.ActiveSteps[7][0]);
+        project.ActivatePattern(1);
+        Assert.Equal(StepLevel.Off, project.ActiveSteps[7][0]);
+
+        var undone = history.Undo(project);
+        Assert.Equal((0, false), (undone.ActivePattern, undone.Patterns[1].Used));
+        Assert.Equal(Project.CreateEmptySteps(), undone.Patterns[1].Steps);
+    }
+
+    [Fact]
     public void WaveExportHasTheLengthDurationOfPromises()
     {
         var project = Project.CreateDefault();

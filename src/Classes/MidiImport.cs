@@ -273,12 +273,13 @@ internal sealed class MidiImport
     public bool CanFollowFile(IReadOnlyList<MidiBar> chosen) => Bars.All(chosen.Contains);
 
     /// <summary>
-    /// Ein neues Projekt mit den gewählten Takten als Patterns 1 bis 4, dem Tempo und Swing der
-    /// Datei und einer Abfolge, die der Datei folgt; Takte, die nicht gewählt sind, fallen darin weg.
+    /// Ein neues Projekt mit den gewählten Takten als Patterns 1 bis 4, dem Tempo (in den Grenzen
+    /// eines Projekts) und Swing der Datei und einer Abfolge, die der Datei folgt; Takte, die nicht
+    /// gewählt sind, fallen darin weg.
     /// </summary>
     public Project CreateProject(IReadOnlyList<MidiBar> chosen, string kitName)
     {
-        var project = new Project { Bpm = Bpm, Swing = Swing, KitName = kitName };
+        var project = new Project { Bpm = Math.Clamp(Bpm, Project.MinBpm, Project.MaxBpm), Swing = Swing, KitName = kitName };
         for (int i = 0; i < chosen.Count; i++)
         {
             var pattern = project.Patterns[i];

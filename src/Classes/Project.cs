@@ -115,9 +115,17 @@ internal sealed class Project
         return project;
     }
 
-    /// <summary>Macht ein Pattern zum angezeigten und nimmt es in Gebrauch.</summary>
+    /// <summary>
+    /// Macht ein Pattern zum angezeigten und nimmt es in Gebrauch; beim ersten Aufruf übernimmt es
+    /// die Schritte und die Taktart des bisher angezeigten.
+    /// </summary>
     public void ActivatePattern(int index)
     {
+        if (!Patterns[index].Used)
+        {
+            Patterns[index].Steps = ActiveSteps.Select(row => (StepLevel[])row.Clone()).ToArray();
+            Patterns[index].MeterName = Patterns[ActivePattern].MeterName;
+        }
         ActivePattern = index;
         Patterns[index].Used = true;
     }

@@ -672,7 +672,7 @@ public sealed class StepGrid : Control
         }
 
         _steps[track][step] = value;
-        Invalidate(Rectangle.Ceiling(StepRect(track, step)));
+        Invalidate(Rectangle.Inflate(Rectangle.Ceiling(StepRect(track, step)), 1, 1));
         Edited?.Invoke(this, EventArgs.Empty);
     }
 

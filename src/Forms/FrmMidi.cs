@@ -104,10 +104,22 @@ public partial class FrmMidi : Form
         labelChoice.ForeColor = Theme.Error;
     }
 
+    /// <summary>
+    /// Mono's ListView ignores ItemCheck's NewValue, so a fifth check that got through is taken
+    /// back here; ItemCheck's message stays.
+    /// </summary>
     private void ListBars_ItemChecked(object? sender, ItemCheckedEventArgs e)
     {
-        if (!_filling)
+        if (_filling)
+            return;
+        if (listBars.CheckedItems.Count <= MidiImport.MaxBars)
+        {
             ShowChoice();
+            return;
+        }
+        _filling = true;
+        e.Item.Checked = false;
+        _filling = false;
     }
 
     private void ListBars_SelectedIndexChanged(object? sender, EventArgs e) => panelPreview.Invalidate();
