@@ -399,6 +399,10 @@ namespace Drums4me.Forms
             // panel, begins.
             var top = ribbonTabs.Top + ribbonTabs.GetTabRect(0).Bottom;
             panelFileCommands.SetBounds(0, top, panelFileCommands.Width, statusStrip.Top - top);
+            // Mono scales the panel to its font but not the Padding that leaves room for it, so
+            // the room follows the panel's width.
+            tabPageFile.Padding = new Padding(tabPageFile.Padding.Left + panelFileCommands.Width - projectBrowser.Padding.Left, 0, 0, 0);
+            projectBrowser.Padding = new Padding(panelFileCommands.Width, 0, 0, 0);
         }
 
         void FrmDrums4me_Resize(object? sender, EventArgs e)
@@ -510,6 +514,12 @@ namespace Drums4me.Forms
             if ((keyData == (Keys.Control | Keys.Z) || keyData == (Keys.Control | Keys.Y)) && IsTyping)
             {
                 return false;
+            }
+            // Mono's list view opens a project on Enter before the key reaches the form, whose
+            // Enter would then click the button that took the focus; that Enter is dropped here.
+            if (keyData == Keys.Enter && FromHandle(msg.HWnd) is { Focused: false })
+            {
+                return true;
             }
             // Space is consumed here so a focused button is not also clicked by it. While a text
             // box has focus, the space is typed instead.
