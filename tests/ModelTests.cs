@@ -144,6 +144,25 @@ public sealed class ModelTests : IDisposable
     }
 
     [Fact]
+    public void APadPlaysToItsEndWhileTheSongStaysStopped()
+    {
+        var project = Beat();
+        project.ActiveSteps[7][0] = StepLevel.Normal;
+        project.ActiveSteps[7][4] = StepLevel.Normal;
+        var state = EngineState.From(project, _kit);
+        var engine = new SequencerEngine(state);
+
+        engine.BeginPreview(state.Tracks[6]);
+        var buffer = new float[Bar120 * 2];
+        ((ISampleProvider)engine).Read(buffer, 0, buffer.Length);
+
+        var left = Enumerable.Range(0, Bar120).Select(frame => buffer[frame * 2]).ToArray();
+        Assert.Equal([0], Onsets(left));
+        Assert.Equal(100, left.Count(sample => sample != 0f));
+        Assert.True(engine.IsFinished);
+    }
+
+    [Fact]
     public void SavedProjectLoadsTheSame()
     {
         var project = Project.CreateDefault();

@@ -158,8 +158,9 @@ internal sealed class SequencerEngine : ISampleProvider
     /// </summary>
     public void BeginPreview(EngineTrack track)
     {
-        Interlocked.Exchange(ref _pendingPreview, track);
+        // The rewind goes out first, so an audio callback that takes this pad also finds its rewind.
         RequestReset(RewindToSilence);
+        Interlocked.Exchange(ref _pendingPreview, track);
     }
 
     /// <summary>Plays one pad while the transport runs, layered over the song. From the UI thread.</summary>
@@ -189,6 +190,9 @@ internal sealed class SequencerEngine : ISampleProvider
     public int Read(Span<float> buffer)
     {
         var state = _state;
+        // Taken before the rewind below: a pad that BeginPreview published is always seen with its
+        // rewind, so the reset can never come one callback later and cut the pad off.
+        var preview = Interlocked.Exchange(ref _pendingPreview, null);
 
         // Exchange both reads and clears the request, so a rewind is applied exactly once even if
         // the UI asks again meanwhile.
@@ -202,7 +206,7 @@ internal sealed class SequencerEngine : ISampleProvider
 
         // The preview starts after any reset, since the reset clears every voice and would
         // otherwise cut the pad off.
-        if (Interlocked.Exchange(ref _pendingPreview, null) is { } preview)
+        if (preview is not null)
         {
             StartVoice(preview);
             // A new sound restarts the ring-out countdown, so the output stays open until this pad
