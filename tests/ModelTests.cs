@@ -39,6 +39,12 @@ public sealed class ModelTests : IDisposable
     {
         engine ??= new SequencerEngine(EngineState.From(project, _kit));
         engine.Rewind();
+        return Left(engine, frames);
+    }
+
+    /// <summary>Reads <paramref name="frames"/> frames from the engine and returns the left channel.</summary>
+    private static float[] Left(SequencerEngine engine, int frames)
+    {
         var buffer = new float[frames * 2];
         ((ISampleProvider)engine).Read(buffer, 0, buffer.Length);
         return Enumerable.Range(0, frames).Select(frame => buffer[frame * 2]).ToArray();
@@ -153,10 +159,8 @@ public sealed class ModelTests : IDisposable
         var engine = new SequencerEngine(state);
 
         engine.BeginPreview(state.Tracks[6]);
-        var buffer = new float[Bar120 * 2];
-        ((ISampleProvider)engine).Read(buffer, 0, buffer.Length);
+        var left = Left(engine, Bar120);
 
-        var left = Enumerable.Range(0, Bar120).Select(frame => buffer[frame * 2]).ToArray();
         Assert.Equal([0], Onsets(left));
         Assert.Equal(100, left.Count(sample => sample != 0f));
         Assert.True(engine.IsFinished);
