@@ -312,7 +312,7 @@ public partial class FrmDrums4me {
         comboFilterKit.AccessibleDescription = "Zeigt nur Projekte mit diesem Kit.";
         comboFilterKit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         comboFilterKit.Location = new System.Drawing.Point(62, 37);
-        comboFilterKit.MaxDropDownItems = TrainerDefaultRange;
+        comboFilterKit.MaxDropDownItems = 20;
         comboFilterKit.Name = "comboFilterKit";
         comboFilterKit.Size = new System.Drawing.Size(170, 28);
         comboFilterKit.TabIndex = 3;
@@ -512,7 +512,7 @@ public partial class FrmDrums4me {
         numericTempo.AccessibleDescription = "Tempo in Viertelnoten pro Minute. Plus und Minus: 1 BPM. Strg+Plus und Strg+Minus: 5 BPM.";
         numericTempo.Location = new System.Drawing.Point(66, 5);
         numericTempo.Maximum = new decimal(new int[] { 300, 0, 0, 0 });
-        numericTempo.Minimum = new decimal(new int[] { TrainerDefaultRange, 0, 0, 0 });
+        numericTempo.Minimum = new decimal(new int[] { 20, 0, 0, 0 });
         numericTempo.Name = "numericTempo";
         numericTempo.Size = new System.Drawing.Size(58, 25);
         numericTempo.TabIndex = 1;
@@ -640,7 +640,7 @@ public partial class FrmDrums4me {
         numericTrainerStep.AccessibleDescription = "Steigert das Tempo beim Spielen schrittweise bis zum Ziel. So tastest du dich an schwierige Stellen heran.";
         numericTrainerStep.Enabled = false;
         numericTrainerStep.Location = new System.Drawing.Point(8, 37);
-        numericTrainerStep.Maximum = new decimal(new int[] { TrainerDefaultRange, 0, 0, 0 });
+        numericTrainerStep.Maximum = new decimal(new int[] { 20, 0, 0, 0 });
         numericTrainerStep.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
         numericTrainerStep.Name = "numericTrainerStep";
         numericTrainerStep.Size = new System.Drawing.Size(44, 25);
@@ -699,12 +699,12 @@ public partial class FrmDrums4me {
         numericTrainerTarget.Enabled = false;
         numericTrainerTarget.Location = new System.Drawing.Point(134, 5);
         numericTrainerTarget.Maximum = new decimal(new int[] { 300, 0, 0, 0 });
-        numericTrainerTarget.Minimum = new decimal(new int[] { TrainerDefaultRange, 0, 0, 0 });
+        numericTrainerTarget.Minimum = new decimal(new int[] { 20, 0, 0, 0 });
         numericTrainerTarget.Name = "numericTrainerTarget";
         numericTrainerTarget.Size = new System.Drawing.Size(56, 25);
         numericTrainerTarget.TabIndex = 2;
         numericTrainerTarget.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-        numericTrainerTarget.Value = new decimal(new int[] { BarFlashMs, 0, 0, 0 });
+        numericTrainerTarget.Value = new decimal(new int[] { 120, 0, 0, 0 });
         numericTrainerTarget.ValueChanged += NumericTrainer_ValueChanged;
         // 
         // labelTrainerBpm
@@ -823,7 +823,7 @@ public partial class FrmDrums4me {
         checkBoxFlash.AccessibleName = "Taktblitz";
         checkBoxFlash.Appearance = System.Windows.Forms.Appearance.ToggleSwitch;
         checkBoxFlash.AutoSize = true;
-        checkBoxFlash.Location = new System.Drawing.Point(TrainerDefaultRange, 26);
+        checkBoxFlash.Location = new System.Drawing.Point(20, 26);
         checkBoxFlash.Name = "checkBoxFlash";
         checkBoxFlash.Size = new System.Drawing.Size(37, 16);
         checkBoxFlash.TabIndex = 0;
@@ -1592,7 +1592,7 @@ public partial class FrmDrums4me {
         numericClickVolume.AccessibleDescription = "Lautstärke der Klicks beim Vorzählen in Prozent der Gesamtlautstärke. Nach jeder Änderung hörst du den Klick.";
         numericClickVolume.AccessibleName = "Lautstärke Vorzählen";
         numericClickVolume.Increment = new decimal(new int[] { 5, 0, 0, 0 });
-        numericClickVolume.Location = new System.Drawing.Point(96, TrainerDefaultRange);
+        numericClickVolume.Location = new System.Drawing.Point(96, 20);
         numericClickVolume.Name = "numericClickVolume";
         numericClickVolume.Size = new System.Drawing.Size(54, 25);
         numericClickVolume.TabIndex = 1;
@@ -2108,7 +2108,7 @@ public partial class FrmDrums4me {
         statusTime.AutoSize = false;
         statusTime.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Left;
         statusTime.Name = "statusTime";
-        statusTime.Size = new System.Drawing.Size(BarFlashMs, 19);
+        statusTime.Size = new System.Drawing.Size(120, 19);
         statusTime.Text = "Spielzeit 0:00";
         // 
         // playheadTimer

@@ -300,7 +300,7 @@ public partial class FrmDrums4me : Form, IMessageFilter
     private void PastePattern(int target, PatternClip clip)
     {
         Pattern pattern = _project.Patterns[target];
-        for (int track = 0; track < 8; track++)
+        for (int track = 0; track < Project.TrackCount; track++)
         {
             // Copies a fixed 8 tracks of 24 steps each; a clip or pattern with fewer rows or
             // shorter rows makes this throw, and anything beyond those bounds is left untouched in
@@ -584,7 +584,7 @@ public partial class FrmDrums4me : Form, IMessageFilter
     }
 
     private EngineState CurrentState() =>
-        EngineState.From(_project, _kit) with { ClickGain = (float)_settings.CountInVolume / 100f };
+        EngineState.From(_project, _kit) with { ClickGain = _settings.CountInVolume / 100f };
 
     /// <summary>Exportiert das Projekt als Audiodatei.</summary>
     private void ButtonExportAudio_Click(object? sender, EventArgs e)

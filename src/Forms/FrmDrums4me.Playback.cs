@@ -354,7 +354,7 @@ namespace Drums4me.Forms
         _output       = player;
         _outputDevice = device;
         KeepScreenOn(true);
-        buttonPlay.Text = "■";
+        buttonPlay.Text = StopSymbol;
         buttonPlay.AccessibleName = Lng.T("Stopp");
         toolTip.SetToolTip(buttonPlay, Lng.T("Stopp (Leertaste)"));
         // The trainer display starts at the project tempo, which is also the display for bar 0.
@@ -396,7 +396,7 @@ namespace Drums4me.Forms
       stepGrid.PlayStep = -1;
       stepGrid.BarFlash = false;
       ShowCountIn(0);
-      buttonPlay.Text  = "▶";
+      buttonPlay.Text  = PlaySymbol;
       buttonPlay.AccessibleName = Lng.T("Start");
       toolTip.SetToolTip(buttonPlay, Lng.T("Start (Leertaste)"));
       UpdatePatternButtons();
@@ -520,7 +520,7 @@ namespace Drums4me.Forms
       }
       // The fourth loss within one window gives up with a warning. The first three set the restart
       // timer, and that timer makes at most five attempts per loss.
-      if (++_deviceLosses > 3)
+      if (++_deviceLosses > MaxDeviceLosses)
       {
         Dialogs.Warning(this, Lng.T("Die Audioausgabe wurde unterbrochen."), e.Exception.Message);
         return;
@@ -552,7 +552,7 @@ namespace Drums4me.Forms
       }
       // With five attempts the restart ends for good. The last message of the device loss is
       // shown, or an empty text if there is none.
-      if (_restartTries >= 5)
+      if (_restartTries >= MaxRestartTries)
       {
         restartTimer.Stop();
         Dialogs.Warning(this, Lng.T("Die Audioausgabe wurde unterbrochen."), _deviceLossMessage ?? string.Empty);
@@ -628,7 +628,7 @@ namespace Drums4me.Forms
       {
         // LParam carries the client coordinates as two signed 16-bit values, x low and y high. The
         // cast to short keeps negative values on multi-monitor setups.
-        var point = new Point((int) (short) ((long) m.LParam & 0xFFFF), (int) (short) ((long) m.LParam >> 16 & 0xFFFF));
+        var point = new Point((short) ((long) m.LParam & 0xFFFF), (short) ((long) m.LParam >> 16 & 0xFFFF));
         _hoverHint = HintOf(Control.FromChildHandle(m.HWnd), point);
         UpdateStatusHint();
       }
@@ -694,7 +694,7 @@ namespace Drums4me.Forms
         _flashedBar = bar;
         // The flash lasts 120 ms in Stopwatch ticks. Example: at 10,000,000 ticks per second that
         // is 1,200,000 ticks.
-        _flashEnd   = now + 120 * Stopwatch.Frequency / 1000;
+        _flashEnd   = now + BarFlashMs * Stopwatch.Frequency / 1000;
         stepGrid.BarFlash = true;
       }
       else if (now >= _flashEnd)
@@ -735,7 +735,7 @@ namespace Drums4me.Forms
       if (_project.TrainerEnabled && _project.TrainerTargetBpm <= _project.Bpm)
       {
         // The target is capped at 300 BPM. Example: 280 + TrainerDefaultRange is limited to 300.
-        _project.TrainerTargetBpm = Math.Min(_project.Bpm + TrainerDefaultRange, 300);
+        _project.TrainerTargetBpm = Math.Min(_project.Bpm + TrainerDefaultRange, Project.MaxBpm);
         // _updatingUi keeps the value change from writing back into the project through
         // NumericTrainer_ValueChanged.
         _updatingUi = true;
@@ -810,7 +810,7 @@ namespace Drums4me.Forms
     {
       int value = (int) numericLatency.Value;
       // 40 ms is the default value that this button sets.
-      buttonLatencyDefault.Enabled = value != 40;
+      buttonLatencyDefault.Enabled = value != AppSettings.DefaultOutputLatencyMs;
       if (_settings.OutputLatencyMs == value) return;
 
       _settings.OutputLatencyMs = value;
@@ -825,7 +825,7 @@ namespace Drums4me.Forms
 
     private void ButtonLatencyDefault_Click(object sender, EventArgs e)
     {
-      numericLatency.Value = 40;
+      numericLatency.Value = AppSettings.DefaultOutputLatencyMs;
     }
 
 
@@ -908,7 +908,7 @@ namespace Drums4me.Forms
       Color   ink    = on
                          ? Application.IsDarkModeEnabled ? Color.FromArgb(104, 172, 244) : Theme.Accent
                          : SystemColors.ControlText;
-      pen   = new Pen(ink, TapSignScale) { StartCap = LineCap.Round, EndCap = LineCap.Round };
+      pen   = new Pen(ink, 1.5f) { StartCap = LineCap.Round, EndCap = LineCap.Round };
       brush = new SolidBrush(ink);
 
       // The drawing units are in 96-DPI pixels around the button's centre. Example: at 144 DPI the

@@ -163,7 +163,7 @@ public partial class FrmMidi : Form
         using var off = new SolidBrush(CellOff);
         using var on = new SolidBrush(CellOn);
         using var beatLine = new Pen(Color.White, LogicalToDeviceUnits(3) / 2f);
-        for (var track = 0; track < 8; track++)
+        for (var track = 0; track < Project.TrackCount; track++)
         {
             var top = track * rowHeight;
             var used = bar.Steps[track].Any(level => level != StepLevel.Off);
