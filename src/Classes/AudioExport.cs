@@ -56,11 +56,11 @@ internal static class AudioExport {
             return Enumerable.Repeat(project.ActivePattern, bars).ToArray();
         }
         // A finite sequence is never exported longer than its own length.
-        var bars_ = new int[Math.Min(bars, MaxBars(project))];
-        for (var index = 0; index < bars_.Length; index++) {
-            bars_[index] = sequence[index % sequence.Length];
+        var layout = new int[Math.Min(bars, MaxBars(project))];
+        for (var index = 0; index < layout.Length; index++) {
+            layout[index] = sequence[index % sequence.Length];
         }
-        return bars_;
+        return layout;
     }
 
     /// <summary>Die Länge des hörbaren Ergebnisses im Wandzeitmaß.</summary>
@@ -101,17 +101,17 @@ internal static class AudioExport {
         var rounds = 1;
         if (isLoop) {
             // Sample lengths are taken as frames at 44.1 kHz.
-            var roundSeconds = state.Tracks.Max(track => track.Samples.Length) / 44100d;
+            var roundSeconds = state.Tracks.Max(track => track.Samples.Length) / (double)DrumKit.SampleRate;
             // Example: a 3 s sample over a 2 s layout gives 1 + ceil(1.5) = 3 rounds, recording
             // only the third; capped at MaxRounds.
             rounds = Math.Min(MaxRounds, 1 + (int)Math.Ceiling(roundSeconds / duration));
         }
-        var layout2 = new int[layout.Length * rounds];
-        for (var i = 0; i < layout2.Length; i++) {
-            layout2[i] = layout[i % layout.Length];
+        var repeatedLayout = new int[layout.Length * rounds];
+        for (var i = 0; i < repeatedLayout.Length; i++) {
+            repeatedLayout[i] = layout[i % layout.Length];
         }
         var source = new RenderSource(new SequencerEngine(
-                state with { Sequence = layout2 }),
+                state with { Sequence = repeatedLayout }),
             isLoop, (rounds - 1) * layout.Length + 1);
         switch (Path.GetExtension(path).ToLowerInvariant()) {
             case Mp3Extension:
@@ -126,7 +126,7 @@ internal static class AudioExport {
         }
         // Duration comes from the frames actually written, which in a loop may be cut short at the
         // engine's end position.
-        return new AudioExportResult(layout.Length, TimeSpan.FromSeconds(source.Frames / 44100d),
+        return new AudioExportResult(layout.Length, TimeSpan.FromSeconds(source.Frames / (double)DrumKit.SampleRate),
             isLoop);
     }
 

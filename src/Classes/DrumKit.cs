@@ -23,14 +23,14 @@ internal sealed partial class DrumKit
 	/// Eight slots per kit, one per track; a track without a file keeps an empty array and plays
 	/// nothing.
 	/// </summary>
-	private readonly float[][] _samples = new float[8][];
+	private readonly float[][] _samples = new float[Project.TrackCount][];
 	private readonly string[] _files;
 	private bool _loaded;
 	/// <summary>
 	/// Cache of the last pitched copy per track, so repeated calls with the same pitch do not
 	/// resample again.
 	/// </summary>
-	private readonly (int pitch, float[]? samples)[] _pitched = new (int pitch, float[]? samples)[8];
+	private readonly (int pitch, float[]? samples)[] _pitched = new (int pitch, float[]? samples)[Project.TrackCount];
 
 	private DrumKit(string name, string folder, string[] files, bool isOwn, string? collection = null)
 	{
@@ -39,8 +39,8 @@ internal sealed partial class DrumKit
 		IsOwn = isOwn;
 		Collection = collection;
 		_files = files;
-		TrackNames = new string[8];
-		for (int i = 0; i < 8; i++)
+		TrackNames = new string[Project.TrackCount];
+		for (int i = 0; i < Project.TrackCount; i++)
 		{
 			// Tracks past the last file show the dash placeholder, so TrackNames always has eight
 			// entries.
@@ -64,9 +64,9 @@ internal sealed partial class DrumKit
 	/// </summary>
 	public float[] SamplesOf(int track, int pitch = 0)
 	{
-		var base_ = _samples[track];
-		if (pitch == 0 || base_.Length == 0)
-			return base_;
+		var unpitched = _samples[track];
+		if (pitch == 0 || unpitched.Length == 0)
+			return unpitched;
 
 		// Eine Umrechnung wird gehalten, bis die Tonhöhe wechselt.
 		if (_pitched[track].pitch != pitch || _pitched[track].samples is null)
@@ -74,7 +74,7 @@ internal sealed partial class DrumKit
 			// Semitones to a rate factor: +12 gives 2.0, -12 gives 0.5, +7 about 1.498. Treating
 			// the source as faster than it is shortens the result and raises the pitch.
 			double factor = Math.Pow(2, pitch / 12d);
-			_pitched[track] = (pitch, Resampler.Convert(base_, SampleRate * factor, SampleRate));
+			_pitched[track] = (pitch, Resampler.Convert(unpitched, SampleRate * factor, SampleRate));
 		}
 		return _pitched[track].samples!;
 	}
@@ -143,7 +143,7 @@ internal sealed partial class DrumKit
 	/// <summary>Bis zu acht WAV-Dateien im Ordner, alphabetisch nach dem Dateinamen sortiert.</summary>
 	private static string[] TrackFiles(string folder)
 		=> Directory.GetFiles(folder, "*.wav").OrderBy(path => path, StringComparer.OrdinalIgnoreCase)
-			.Take(8).ToArray();
+			.Take(Project.TrackCount).ToArray();
 
 	/// <summary>
 	/// Liest alle Dateien einmalig als Mono mit der Abtastrate der Anwendung.
@@ -300,10 +300,10 @@ internal sealed partial class DrumKit
 		{
 			for (int i = 0; i < files.Length; i++)
 			{
-				string n = (i == track ? newName
+				string trackName = (i == track ? newName
 					: LeadingNumber().Replace(Path.GetFileNameWithoutExtension(_files[i]), string.Empty));
 				// Positions are numbered from 1, giving for example "1 Crash.wav" and "2 Tom.wav".
-				files[i] = $"{i + 1} {n}{Path.GetExtension(_files[i])}";
+				files[i] = $"{i + 1} {trackName}{Path.GetExtension(_files[i])}";
 			}
 		}
 

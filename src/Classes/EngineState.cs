@@ -27,8 +27,8 @@ internal sealed record EngineState(
     {
         // Fixed at eight tracks and, below, four banks; the project and the kit are assumed to
         // supply at least that many.
-        var tracks = new EngineTrack[8];
-        for (int i = 0; i < 8; i++)
+        var tracks = new EngineTrack[Project.TrackCount];
+        for (int i = 0; i < Project.TrackCount; i++)
         {
             var settings = project.Tracks[i];
             // Constant-power pan law.
@@ -44,8 +44,8 @@ internal sealed record EngineState(
         var patterns = new StepLevel[4][][];
         for (int bank = 0; bank < 4; bank++)
         {
-            patterns[bank] = new StepLevel[8][];
-            for (int track = 0; track < 8; track++)
+            patterns[bank] = new StepLevel[Project.TrackCount][];
+            for (int track = 0; track < Project.TrackCount; track++)
                 patterns[bank][track] = (StepLevel[])project.Patterns[bank].Steps[track].Clone();
         }
 

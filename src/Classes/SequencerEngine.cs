@@ -101,7 +101,7 @@ internal sealed class SequencerEngine : ISampleProvider
     public SequencerEngine(EngineState state)
     {
         _state = state;
-        WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(44_100, 2);
+        WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(DrumKit.SampleRate, 2);
     }
 
     /// <inheritdoc />
@@ -350,12 +350,12 @@ internal sealed class SequencerEngine : ISampleProvider
             _countInBar++;
         }
 
-        // Levels 3, 2 and 1 pick a click; any other level is silence on that step.
+        // ClickBar, ClickGroup and ClickBeat pick a click; any other level is silence on that step.
         switch (_countInMeter.ClickLevels[step])
         {
-            case 3: StartVoice(AccentClick, state.ClickGain); break;
-            case 2: StartVoice(GroupClick, state.ClickGain); break;
-            case 1: StartVoice(BeatClick, state.ClickGain); break;
+            case Meter.ClickBar: StartVoice(AccentClick, state.ClickGain); break;
+            case Meter.ClickGroup: StartVoice(GroupClick, state.ClickGain); break;
+            case Meter.ClickBeat: StartVoice(BeatClick, state.ClickGain); break;
         }
 
         _countInStepsLeft--;
@@ -379,7 +379,7 @@ internal sealed class SequencerEngine : ISampleProvider
 
         for (int i = 0; i < samples.Length; i++)
         {
-            float t = (float)i / 44_100;
+            float t = (float)i / DrumKit.SampleRate;
             samples[i] = level * MathF.Sin(2 * MathF.PI * frequency * t) * MathF.Exp(-t / 0.008f);
         }
 
@@ -434,7 +434,7 @@ internal sealed class SequencerEngine : ISampleProvider
         {
             var cells = state.Patterns[_playingPattern];
 
-            for (int track = 0; track < 8; track++)
+            for (int track = 0; track < Project.TrackCount; track++)
             {
                 var level = cells[track][step];
                 // Muted tracks and off cells start no voice at all, so they take no voice slot.
@@ -499,7 +499,7 @@ internal sealed class SequencerEngine : ISampleProvider
         _currentBpm = (int)bpm;
 
         // One beat spans 60 seconds divided by bpm; a step is a quarter of it.
-        return 44_100 * 60 / bpm / 4 * meter.StepFactor(state.Swing, step);
+        return DrumKit.SampleRate * 60 / bpm / 4 * meter.StepFactor(state.Swing, step);
     }
 
     /// <summary>Starts a one-shot, reusing a free slot or stealing the oldest one.</summary>

@@ -108,7 +108,7 @@ internal sealed class UndoHistory(Project start)
     {
         if (a.MeterName != b.MeterName || a.Used != b.Used)
             return true;
-        for (int track = 0; track < 8; track++)
+        for (int track = 0; track < Project.TrackCount; track++)
         {
             if (!a.Steps[track].AsSpan().SequenceEqual(b.Steps[track]))
                 return true;
