@@ -140,12 +140,12 @@ public sealed partial class ProjectBrowser : UserControl
     {
         _entries = entries;
         _selectedFile = currentFile;
-        bool inProject = entries.Exists(entry => entry.Folder.Length > 0);
+        bool hasFolders = entries.Exists(entry => entry.Folder.Length > 0);
         // The folder column is only added or removed when its need changes, so repeated calls with
         // similar entries leave the column and its width alone.
-        if ( inProject != listProjects.Columns.Contains(columnFolder) )
+        if ( hasFolders != listProjects.Columns.Contains(columnFolder) )
         {
-            if ( inProject )
+            if ( hasFolders )
             {
                 // Index 1 puts the folder back directly after the name, as in the designer order.
                 listProjects.Columns.Insert(1, columnFolder);

@@ -75,14 +75,14 @@ public sealed class StepGrid : Control
         SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
         for (var row = 0; row < Project.TrackCount; row++)
         {
-            var track = new CheckBox
+            var trackSwitch = new CheckBox
             {
                 Appearance = Appearance.ToggleSwitch, VisualStylesMode = VisualStylesMode.Net10,
                 AccessibleDescription = SwitchHint, Checked = true, TabIndex = row, Tag = row, Visible = false,
             };
-            track.CheckedChanged += TrackSwitch_CheckedChanged;
-            _trackSwitches[row] = track;
-            Controls.Add(track);
+            trackSwitch.CheckedChanged += TrackSwitch_CheckedChanged;
+            _trackSwitches[row] = trackSwitch;
+            Controls.Add(trackSwitch);
         }
     }
 
@@ -249,7 +249,7 @@ public sealed class StepGrid : Control
     /// A track named "–" counts as having no sound, like an empty name; it gets no switch and its
     /// name cannot be clicked.
     /// </summary>
-    private bool HasSound(int track) => !string.IsNullOrEmpty(_trackNames[track]) && _trackNames[track] != "–";
+    private bool HasSound(int track) => !string.IsNullOrEmpty(_trackNames[track]) && _trackNames[track] != DrumKit.NoTrackName;
 
     /// <summary>Zeichnet nur die Spalte eines Schritts neu, mit etwas Rand.</summary>
     private void InvalidateStepColumn(int step)
@@ -302,7 +302,7 @@ public sealed class StepGrid : Control
         if (_patternName.Length > 0)
         {
             using var bold = new Font(Font, FontStyle.Bold);
-            using var small = new Font("Segoe UI Semibold", Font.SizeInPoints);
+            using var semibold = new Font("Segoe UI Semibold", Font.SizeInPoints);
             var right = (int)StepRect(0, 0).Left;
             var pill = new RectangleF(Padding8 - LogicalToDeviceUnits(5), LogicalToDeviceUnits(3),
                 right - (Padding8 - LogicalToDeviceUnits(5)) - 4, HeaderHeight - LogicalToDeviceUnits(6));
@@ -314,7 +314,7 @@ public sealed class StepGrid : Control
             var indent = LogicalToDeviceUnits(5);
             var patternRight = right - indent;
             var positionWidth = _sequencePosition.Length > 0
-                ? TextRenderer.MeasureText(graphics, _sequencePosition, small, Size.Empty,
+                ? TextRenderer.MeasureText(graphics, _sequencePosition, semibold, Size.Empty,
                     TextFormatFlags.VerticalCenter | TextFormatFlags.NoClipping | TextFormatFlags.NoPadding).Width
                 : 0;
             var nameSpace = patternRight - Padding8 - (positionWidth > 0 ? positionWidth + LogicalToDeviceUnits(6) : 0);
@@ -332,7 +332,7 @@ public sealed class StepGrid : Control
                 TextFormatFlags.VerticalCenter | TextFormatFlags.NoClipping | TextFormatFlags.NoPadding);
             if (positionWidth > 0)
             {
-                TextRenderer.DrawText(graphics, _sequencePosition, small,
+                TextRenderer.DrawText(graphics, _sequencePosition, semibold,
                     new Rectangle(patternRight - positionWidth, 0, positionWidth, HeaderHeight),
                     BadgePosition, BadgeFill, TextFormatFlags.VerticalCenter | TextFormatFlags.NoClipping | TextFormatFlags.NoPadding);
             }
@@ -356,10 +356,10 @@ public sealed class StepGrid : Control
         {
             var cell = StepRect(0, step);
             var cellBounds = new Rectangle((int)cell.Left, 0, (int)cell.Width, HeaderHeight);
-            var first = _meter.IsBeatStart[step];
+            var isBeatStart = _meter.IsBeatStart[step];
             var selected = _meter.BeatOf[step] == _selectedBeat;
-            TextRenderer.DrawText(graphics, first ? (_meter.BeatOf[step] + 1).ToString() : "·", Font, cellBounds,
-                selected ? Color.White : first ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            TextRenderer.DrawText(graphics, isBeatStart ? (_meter.BeatOf[step] + 1).ToString() : "·", Font, cellBounds,
+                selected ? Color.White : isBeatStart ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
 
         // Volume, Pan und Pitch liegen als Kopf über den Schiebern.
@@ -524,8 +524,8 @@ public sealed class StepGrid : Control
             PanFader => (int)MathF.Round(settings.Pan * 100f) switch
             {
                 0 => Lng.T("M"),
-                var degree when degree > 0 => $"R{degree}",
-                var degree => $"L{-degree}",
+                var percent when percent > 0 => $"R{percent}",
+                var percent => $"L{-percent}",
             },
             _ => settings.Pitch > 0 ? $"+{settings.Pitch}" : settings.Pitch.ToString(),
         };

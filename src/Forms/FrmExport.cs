@@ -57,8 +57,8 @@ namespace Drums4me.Forms
 
             // If neither matches, the designer's default keeps WAV checked. Checking one radio
             // button unchecks the others.
-            radioFlac.Checked = rememberedFormat == ".flac";
-            radioMp3.Checked = rememberedFormat == ".mp3";
+            radioFlac.Checked = rememberedFormat == AudioExport.FlacExtension;
+            radioMp3.Checked = rememberedFormat == AudioExport.Mp3Extension;
             // Called directly because ValueChanged does not fire when the value stays at the
             // designer's 4.
             ShowDuration();
@@ -68,12 +68,12 @@ namespace Drums4me.Forms
         /// <summary>
         /// Any selection other than MP3 or FLAC exports WAV.
         /// </summary>
-        public string Format => radioMp3.Checked ? ".mp3" : radioFlac.Checked ? ".flac" : ".wav";
+        public string Format => radioMp3.Checked ? AudioExport.Mp3Extension : radioFlac.Checked ? AudioExport.FlacExtension : AudioExport.WaveExtension;
 
         private string Explanation()
         {
             int length = _project.ActiveSequence.Length;
-            string one = length == 1 ? Lng.T("1 Takt") : string.Format(Lng.T("{0} Takte"), length);
+            string barsText = length == 1 ? Lng.T("1 Takt") : string.Format(Lng.T("{0} Takte"), length);
             string seam = Lng.T("Die Datei endet genau auf der Taktgrenze. Was darüber hinaus klingt, etwa ein Becken, steht schon am Anfang: So klingt sie beim Wiederholen wie das laufende Programm.");
 
             // A length of 0 means there is no sequence. The pattern index is shown counting from
@@ -81,8 +81,8 @@ namespace Drums4me.Forms
             if (length == 0)
                 return string.Format(Lng.T("Gespeichert wird Pattern {0}, so viele Takte hintereinander, wie du angibst."), _project.ActivePattern + 1) + " " + seam;
             if (!_project.SequenceRepeat)
-                return string.Format(Lng.T("Gespeichert wird die Abfolge von Anfang an, sie hat {0}. Nach dem letzten Takt klingt das Stück aus. Mit weniger Takten endet es früher."), one);
-            return string.Format(Lng.T("Gespeichert wird die Abfolge von Anfang an. Ein Durchgang hat {0}, mit mehr Takten läuft sie mehrmals durch."), one) + " " + seam;
+                return string.Format(Lng.T("Gespeichert wird die Abfolge von Anfang an, sie hat {0}. Nach dem letzten Takt klingt das Stück aus. Mit weniger Takten endet es früher."), barsText);
+            return string.Format(Lng.T("Gespeichert wird die Abfolge von Anfang an. Ein Durchgang hat {0}, mit mehr Takten läuft sie mehrmals durch."), barsText) + " " + seam;
         }
 
         private void NumericBars_ValueChanged(object? sender, EventArgs e)
@@ -98,10 +98,10 @@ namespace Drums4me.Forms
 
             // Mehr als eine Stunde ist absurd. Die Grenze steht als Hinweis da,
             // bevor der Benutzer einen Export startet.
-            bool tooLong = length.TotalMinutes > 60d;
+            bool tooLong = length.TotalMinutes > AudioExport.MaxMinutes;
 
             labelDuration.Text = tooLong
-                ? string.Format(Lng.T("Dauer: {0}. Mehr als {1:F0} Minuten gehen nicht."), $"{total}:{length.Seconds:00}", 60d)
+                ? string.Format(Lng.T("Dauer: {0}. Mehr als {1:F0} Minuten gehen nicht."), $"{total}:{length.Seconds:00}", AudioExport.MaxMinutes)
                 : string.Format(Lng.T("Dauer: {0}"), $"{total}:{length.Seconds:00}");
             labelDuration.ForeColor = tooLong ? Theme.Error : SystemColors.GrayText;
             buttonSave.Enabled = !tooLong;
@@ -114,8 +114,8 @@ namespace Drums4me.Forms
             exportFileDialog.DefaultExt = format[1..];
             exportFileDialog.Filter = format switch
             {
-                ".mp3" => Lng.T("MP3-Datei (*.mp3)|*.mp3"),
-                ".flac" => Lng.T("FLAC-Datei (*.flac)|*.flac"),
+                AudioExport.Mp3Extension => Lng.T("MP3-Datei (*.mp3)|*.mp3"),
+                AudioExport.FlacExtension => Lng.T("FLAC-Datei (*.flac)|*.flac"),
                 _ => Lng.T("WAV-Datei (*.wav)|*.wav"),
             };
             // Der Name liegt ohne Endung als Vorschlag im Dialog; die Endung folgt

@@ -44,18 +44,18 @@ namespace Drums4me.Forms
         {
             // Hidden names match case-insensitively, so "Rock" in the hidden list unticks a kit
             // named "rock".
-            HashSet<string> hid = new HashSet<string>(hidden, StringComparer.OrdinalIgnoreCase);
+            HashSet<string> hiddenNames = new HashSet<string>(hidden, StringComparer.OrdinalIgnoreCase);
 
             this.listKits.BeginUpdate();
             foreach (DrumKit kit in kits)
             {
                 ListViewItem item = new ListViewItem(kit.Name) {
                     Tag = kit,
-                    Checked = !hid.Contains(kit.Name)
+                    Checked = !hiddenNames.Contains(kit.Name)
                 };
                 item.SubItems.Add(kit.IsOwn ? Lng.T("eigen") : (kit.Collection ?? string.Empty));
                 // Entries equal to "–" are left out of the sounds column.
-                item.SubItems.Add(string.Join(", ", kit.TrackNames.Where(name => name != "–")));
+                item.SubItems.Add(string.Join(", ", kit.TrackNames.Where(name => name != DrumKit.NoTrackName)));
                 this.listKits.Items.Add(item);
             }
 

@@ -162,7 +162,7 @@ public partial class FrmMidi : Form
 
         using var off = new SolidBrush(CellOff);
         using var on = new SolidBrush(CellOn);
-        using var beatLine = new Pen(Color.White, LogicalToDeviceUnits(3) / 2f);
+        using var accentPen = new Pen(Color.White, LogicalToDeviceUnits(3) / 2f);
         for (var track = 0; track < Project.TrackCount; track++)
         {
             var top = track * rowHeight;
@@ -189,7 +189,7 @@ public partial class FrmMidi : Form
                     var mark = Math.Min(cellRect.Width, cellRect.Height) * 0.3f;
                     var cx = cellRect.Left + (cellRect.Width - mark) / 2f;
                     var cy = cellRect.Top + cellRect.Height / 2f;
-                    g.DrawLines(beatLine,
+                    g.DrawLines(accentPen,
                     [
                         new PointF(cx, cy - mark), new PointF(cx + mark, cy), new PointF(cx, cy + mark)
                     ]);
